@@ -23,8 +23,8 @@ public class GooglePlayCenterWrapper : MonoBehaviour {
 	public static event Action hasSignInErrorEvent;
 
 	void Start(){
-		GooglePlayCenterWrapper.Instance ();
 		callbackName = transform.name;
+		GooglePlayCenterWrapper.Instance ();
 		achievementList = new ArrayList();
 		achievementList.Add(Achievement_1);
 		achievementList.Add(Achievement_2);

@@ -234,8 +234,8 @@ public class GooglePlugin : MonoBehaviour {
 	public void onPopulateContentAdLoaded(){
 		Debug.Log ("***** UnitySendMessage ****** onPopulateContentAdLoaded");
 		NativeAds.Instance ().LoadAdContent ();
-		if (onPopulateAppInstallAdLoadedEvent != null) {
-			onPopulateAppInstallAdLoadedEvent();
+		if (onPopulateContentAdLoadedEvent != null) {
+			onPopulateContentAdLoadedEvent();
 		}
 	}
 
