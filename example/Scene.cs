@@ -5,8 +5,6 @@ using UnityEngine;
 
 public static class Scene {
 
-	static readonly string[] lifecycle = { "Awake", "OnEnable" };
-
 	//args: IAPPlugin's Base64Key, then sku:Type for each product
 	public static void Load(string[] args){
 		GameObject[] objects = {
@@ -30,9 +28,8 @@ public static class Scene {
 		}
 
 		foreach (GameObject gameObject in objects) {
-			foreach (string methodName in lifecycle) {
-				gameObject.SendMessage (methodName);
-			}
+			gameObject.SendMessage ("Awake");
+			gameObject.SendMessage ("OnEnable");
 		}
 		foreach (GameObject gameObject in objects) {
 			gameObject.SendMessage ("Start");
