@@ -8,7 +8,7 @@ using Xunit;
 // The scripts keep static state and the stand-in writes to standard output: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable {
+public class PluginTests : IDisposable {
 
 	const string Notifications = "[Java] com.android.unity.scheduler.UnityNotificationWrapper.";
 	const string Ads = "[Java] com.plugin.firebase.LanletraPlugin.";
@@ -20,7 +20,7 @@ public class JobTests : IDisposable {
 
 	// Each test starts as the app does: a new scene on the phone, the notification wrapper not yet set up,
 	// no Play Games callback name yet.
-	public JobTests(){
+	public PluginTests(){
 		Console.SetOut(output);
 		Application.platform = RuntimePlatform.Android;
 		GooglePlayCenterWrapper.callbackName = string.Empty;
